@@ -8,9 +8,8 @@ public static class Program
 
     public static UIManager1 BuildScene()
     {
-        var gameObject = new GameObject("UIManager");
-        gameObject.AddComponent<AudioSource>();
-        var manager = gameObject.AddComponent<UIManager1>();
+        var manager = new GameObject("UIManager").AddComponent<UIManager1>();
+        manager.gameObject.AddComponent<AudioSource>();
         foreach (var field in dialogs)
         {
             var dialog = new GameObject(field.Name);
